@@ -24,7 +24,7 @@ namespace AskSiri
 				return null;
 			}
 
-			ImageSource imgSource = ImageSource.FromResource (Source, null);
+			ImageSource imgSource = ImageSource.FromResource (Source, (System.Reflection.Assembly)null);
 
 			return imgSource;
 		}
