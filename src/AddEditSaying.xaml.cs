@@ -89,8 +89,9 @@ namespace AskSiri
         /// </summary>
         void HandleDeletePress(object sender, System.EventArgs e)
         {
-            // This removes the saying from the list in memory only.
+            // Like the row's Delete action, this writes the list to settings.
             sayings.yourList.Remove(saying);
+            sayings.WriteYourSayings();
             Navigation.PopAsync();
         }
 

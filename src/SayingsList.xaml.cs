@@ -194,7 +194,7 @@ namespace AskSiri
                 {
                     MenuItem selected = (MenuItem)sender2;
                     Saying s = (Saying)selected.CommandParameter;
-                    // Unlike the editor's delete button, this path writes the list to settings
+                    // Like the editor's delete button, this path writes the list to settings
                     // before refreshing.
                     sayings.yourList.Remove(s);
                     sayings.WriteYourSayings();
@@ -234,7 +234,7 @@ namespace AskSiri
             }
 
             // Not queued, default locale, with the given pitch, a 0.8 speak rate and full volume.
-            CrossTextToSpeech.Current.Speak(toSpeak, false, null, 0.8f, (float?)pitch, 1f);
+            CrossTextToSpeech.Current.Speak(toSpeak, false, null, (float?)pitch, 0.8f, 1f);
         }
     }
 }
