@@ -82,7 +82,7 @@ namespace AskSiri
 			parentMD.IsPresented = true;
 		}
 
-		public async void NaviagteToYourSayings ()
+		public async void NavigateToYourSayings ()
 		{
 			SayingsList sl = new SayingsList (categories.YourSayings, sayings);
 			await Navigation.PushAsync (sl);		

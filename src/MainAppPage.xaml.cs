@@ -103,7 +103,7 @@ namespace AskSiri
                         break;
 
                     case MasterPageItemAction.ADD:
-                        catHome.NaviagteToYourSayings();
+                        catHome.NavigateToYourSayings();
                         IsPresented = false;
                         break;
 
