@@ -234,7 +234,7 @@ namespace AskSiri
             }
 
             // Not queued, default locale, with the given pitch, a 0.8 speak rate and full volume.
-            CrossTextToSpeech.Current.Speak(toSpeak, false, null, (float?)pitch, 0.8f, 1f);
+            CrossTextToSpeech.Current.Speak(toSpeak, false, null, pitch, 0.8f, 1f);
         }
     }
 }
