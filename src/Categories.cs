@@ -92,7 +92,7 @@ namespace AskSiri
 			{
 				// Favorites and Your Sayings are always listed, even with no sayings counted yet,
 				// so users can open them and add to them.
-				if ((c.SayingCount > 0) || (c.Title == "Favorites") || (c.Title == "Your Sayings"))
+				if ((c.SayingCount > 0) || (c.Title == GlobalSettings.Favourites) || (c.Title == GlobalSettings.YourSayings))
 				{
 					cats.Add (c);
 				}
